@@ -41,6 +41,8 @@ public class UIController : MonoBehaviour {
 	void Start () {
         // These counters reset every time the menu starts.
         PlayerPrefs.SetInt("VideoPlayCounter", 0);
+        if (!PlayerPrefs.HasKey("Energy"))
+            PlayerPrefs.SetFloat("Energy", 10);
         UpdateTotalCashUI();
 
         // Falls back to a scene search when the field is not assigned in the inspector.
