@@ -79,9 +79,10 @@ public static class Game
     {
         var go = Find(name);
         var targets = go == null ? new object[0] : new object[] { go }.Concat(go.GetComponents<Component>());
+        foreach (var access in new[] { BindingFlags.Public, BindingFlags.NonPublic })
         foreach (var target in targets)
         {
-            var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            var m = target.GetType().GetMethods(BindingFlags.Instance | access)
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
             if (m == null) continue;
             var values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();

@@ -171,7 +171,7 @@ public static class Scenes
         Btn("No", quitPanel, () => { quit.NoPressed(); quitPanel.SetActive(false); });
         Btn("Exit", menu, () => { quitPanel.SetActive(true); ui.ExitBtnClicked(); });
 
-        var storePanel = Make("Store", menu, false);
+        var storePanel = Make("StorePanel", menu, false);
         var store = storePanel.AddComponent<Store>();
         store.tweenPos = storePanel.AddComponent<TweenPosition>();
         store.tweenPos.from = new Vector3(0, -800, 0);

@@ -54,7 +54,8 @@ namespace UnityEngine
 
     public class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
+        float opacity = 1f;
+        public float alpha { get => opacity; set => opacity = Mathf.Clamp01(value); }
         public bool blocksRaycasts = true, interactable = true;
     }
 
