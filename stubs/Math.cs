@@ -97,7 +97,6 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white => new Color(1, 1, 1);
         public static Color green => new Color(0, 1, 0);
-        public static Color black => new Color(0, 0, 0);
         public static bool operator ==(Color p, Color q) => p.Equals(q);
         public static bool operator !=(Color p, Color q) => !p.Equals(q);
         public override bool Equals(object o) => o is Color c && c.r == r && c.g == g && c.b == b && c.a == a;

@@ -59,7 +59,7 @@ namespace UnityEngine
     {
         public Vector3 velocity, angularVelocity;
         public float mass = 1f;
-        public bool useGravity = true, isKinematic;
+        public bool useGravity = true;
 
         static Vector3 Change(Vector3 f, float mass, ForceMode mode) =>
             mode == ForceMode.Force ? f / mass * Time.fixedDeltaTime : mode == ForceMode.Impulse ? f / mass
@@ -122,7 +122,6 @@ namespace UnityEngine
         {
             foreach (var body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
             {
-                if (body.isKinematic) continue;
                 if (body.useGravity) body.velocity += gravity * Time.deltaTime;
                 body.transform.position += body.velocity * Time.deltaTime;
                 body.transform.rotation = Quaternion.Euler(body.angularVelocity * Mathf.Rad2Deg * Time.deltaTime) * body.transform.rotation;
