@@ -6,6 +6,8 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
+    static readonly string[] ChooseLevel1 = { "click Missions", "wait 1", "click Easy", "click Level1" };
+
     static void Menu()
     {
         Game.Start("Splash");
@@ -58,7 +60,7 @@ public class MenuTests : GameTest
     {
         Menu();
         PlayerPrefs.SetInt("MissionMode_1", 2);
-        Do("click Missions", "wait 1", "click Easy", "click Level1");
+        Do(ChooseLevel1);
         Assert.Equal(1, UIController.SelectedLevel);
         Assert.Equal(Color.white, Get<Image>("Level2").color);
         Assert.Equal(Color.green, Get<Image>("Level1").color);
@@ -79,7 +81,8 @@ public class MenuTests : GameTest
     public void PlayWithEnergyOpensLoadingAndCostsOne()
     {
         Menu();
-        Do("click Missions", "wait 1", "click Easy", "click Level1", "click Play");
+        Do(ChooseLevel1);
+        Do("click Play");
         Assert.True(Active("LoadingPanel"));
         Assert.Equal(9f, PlayerPrefs.GetFloat("Energy"));
     }
@@ -89,7 +92,8 @@ public class MenuTests : GameTest
     {
         Menu();
         PlayerPrefs.SetFloat("Energy", 0);
-        Do("click Missions", "wait 1", "click Easy", "click Level1", "click Play");
+        Do(ChooseLevel1);
+        Do("click Play");
         Assert.False(Active("LoadingPanel"));
         Assert.Equal(0f, PlayerPrefs.GetFloat("Energy"));
     }
@@ -100,7 +104,8 @@ public class MenuTests : GameTest
         Menu();
         PlayerPrefs.SetInt("UnlimitedEnergy", 1);
         PlayerPrefs.SetFloat("Energy", 11);
-        Do("click Missions", "wait 1", "click Easy", "click Level1", "click Play");
+        Do(ChooseLevel1);
+        Do("click Play");
         Assert.True(Active("LoadingPanel"));
         Assert.Equal(11f, PlayerPrefs.GetFloat("Energy"));
     }
@@ -109,7 +114,8 @@ public class MenuTests : GameTest
     public void LoadingFillsThenContinueLoadsTheIntroFirst()
     {
         Menu();
-        Do("click Missions", "wait 1", "click Easy", "click Level1", "click Play", "wait 1");
+        Do(ChooseLevel1);
+        Do("click Play", "wait 1");
         Assert.InRange(Get<Image>("ProgressBar").fillAmount, 0.3f, 0.99f);
         Assert.False(Active("Continue"));
         Do("wait 1.2");
@@ -123,7 +129,8 @@ public class MenuTests : GameTest
     {
         Menu();
         PlayerPrefs.SetInt("PlayerFirstTime", 0);
-        Do("click Missions", "wait 1", "click Easy", "click Level1", "click Play", "wait 2.2", "click Continue", "wait 0.2");
+        Do(ChooseLevel1);
+        Do("click Play", "wait 2.2", "click Continue", "wait 0.2");
         Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
     }
 
