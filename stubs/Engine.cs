@@ -110,7 +110,7 @@ namespace UnityEngine
             try { SceneBuilder?.Invoke(scene); }
             finally { building = false; }
             foreach (var go in objects.ToList())
-                if (go.activeInHierarchy) go.components.OfType<MonoBehaviour>().ToList().ForEach(Wake);
+                if (go.activeInHierarchy) WakeAll(go);
             EndOfFrame();
         }
 
@@ -126,6 +126,8 @@ namespace UnityEngine
             if (!mb.awoken) { mb.awoken = true; Send(mb, "Awake"); }
             if (mb.enabled && !mb.live && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.live = true; Send(mb, "OnEnable"); }
         }
+
+        internal static void WakeAll(GameObject go) => go.components.OfType<MonoBehaviour>().ToList().ForEach(Wake);
 
         internal static void Sleep(GameObject go)
         {
@@ -206,7 +208,7 @@ namespace UnityEngine
             building = wasBuilding;
             if (parent == null && !building && go.activeInHierarchy)
                 foreach (var g in go.transform.Tree().Select(t => t.gameObject).ToList())
-                    if (g.activeInHierarchy) g.components.OfType<MonoBehaviour>().ToList().ForEach(Wake);
+                    if (g.activeInHierarchy) WakeAll(g);
             return go;
         }
 

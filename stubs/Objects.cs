@@ -87,7 +87,7 @@ namespace UnityEngine
             for (int i = 0; i < tree.Count; i++)
             {
                 bool now = tree[i].activeInHierarchy;
-                if (now && !was[i]) tree[i].components.OfType<MonoBehaviour>().ToList().ForEach(Engine.Wake);
+                if (now && !was[i]) Engine.WakeAll(tree[i]);
                 else if (!now && was[i]) Engine.Sleep(tree[i]);
             }
         }
@@ -147,7 +147,7 @@ namespace UnityEngine
         public Transform parent { get => parentTransform; set => SetParent(value, true); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
+        internal Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
         public Vector3 position
         {

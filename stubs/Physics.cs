@@ -21,8 +21,7 @@ namespace UnityEngine
         {
             get
             {
-                var s = Vector3.one;
-                for (var t = transform; t != null; t = t.parent) s = Vector3.Scale(s, t.localScale);
+                var s = transform.lossyScale;
                 return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
             }
         }
