@@ -117,7 +117,7 @@ public static class Game
         Button button => button.interactable ? "button" : "button (not interactable)",
         CanvasGroup group => "alpha " + group.alpha.ToString("0.##", CultureInfo.InvariantCulture),
         Animator animator => animator.parameters.Count == 0 ? null : "animator " + string.Join(", ", animator.parameters.Select(p => p.Key + "=" + p.Value)),
-        AudioSource audio => "audio " + audio.clip + (audio.isPlaying ? " playing" : "") + (audio.enabled ? "" : " (disabled)"),
+        AudioSource audio => "audio " + audio.clip + (audio.isPlaying ? " playing" : "") + (audio.loop ? " looping" : "") + (audio.enabled ? "" : " (disabled)"),
         Renderer renderer => "renderer " + renderer.material + (renderer.enabled ? "" : " (hidden)"),
         Rigidbody body => body.velocity.magnitude > 0 ? "velocity " + body.velocity : null,
         Transform or Collider => null,

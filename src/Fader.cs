@@ -28,16 +28,16 @@ public class Fader : MonoBehaviour {
      }
      IEnumerator FadeIn() {
           while(canvas.alpha < 1) {
-               // time is roughly the fade length in seconds: time 2 with 0.02s frames adds 0.01
-               // per step.
+               // time is the fade length in seconds: time 2 with 0.02s frames adds 0.01 per
+               // frame.
                canvas.alpha+=Time.deltaTime/time;
-               yield return new WaitForSeconds(Time.fixedDeltaTime/time);
+               yield return null;
           }
      }
      IEnumerator FadeOut() {
           while(canvas.alpha > 0) {
                canvas.alpha-=Time.deltaTime/time;
-               yield return new WaitForSeconds(Time.fixedDeltaTime/time);
+               yield return null;
           }
      }
      // Update is called once per frame

@@ -112,6 +112,10 @@ public class FlyingPlayerController : MonoBehaviour {
                 MoveUpAndSlowlyAhead();
 
             }
+            else if (isFlyDown && Physics.Raycast(transform.position, -Vector3.up, out hit) && hit.distance > 1f)
+            {
+                MoveDown();
+            }
             else
             {
                 MoveUpAndForward();

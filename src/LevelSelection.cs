@@ -21,12 +21,11 @@ public class LevelSelection : MonoBehaviour {
 	int LocalCounter;
 
 	/// <summary>
-	/// Objective count per level, indexed by level number minus one. Easy lists 15 levels; Medium
-	/// and Hard list 10.
+	/// Objective count per level, indexed by level number minus one. Each mode lists 15 levels.
 	/// </summary>
 	private int[] EasyModeNoOfTask={ 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4 };
-	private int[] MediumModeNoOfTask = { 4, 4, 4, 4, 4, 4, 4, 4, 4, 4};
-	private int[] HardModeNoOfTask = { 4, 4, 4, 4, 4, 4, 4, 4, 4, 4 };
+	private int[] MediumModeNoOfTask = { 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4};
+	private int[] HardModeNoOfTask = { 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4, 4 };
 	public GameObject[] totalObjectivesList;
 
 	public GameObject LevelUIPanel;
@@ -96,13 +95,13 @@ public class LevelSelection : MonoBehaviour {
 	}
 	public static void SetTotalStarsInEachLevel(int newVal)
 	{
-        // Stores only when this run's LevelStar beats the saved count. It then adds newVal and
-        // caps at 3. Example: saved 2, newVal 2, result 4, stored as 3.
+        // Stores only when this run's LevelStar beats the saved count. It then stores newVal,
+        // capped at 3. Example: saved 1, newVal 2, stored as 2.
         if (UIController.LevelStar > GetTotalStarsInEachLevel(UIController.SelectedLevel))
         {
             int totalStarsInLvl = GetTotalStarsInEachLevel(UIController.SelectedLevel);
 
-            totalStarsInLvl = totalStarsInLvl + newVal;
+            totalStarsInLvl = newVal;
 
             if (totalStarsInLvl > 3)
                 totalStarsInLvl = 3;
@@ -115,9 +114,8 @@ public class LevelSelection : MonoBehaviour {
 	
 	void DisableAllStars()
 	{
-		// Clears star icons for the first 10 levels only. levelwiseStars needs 10 entries with 3
-		// icons each.
-		for (int i=0;i<10;i++)
+		// Clears star icons for all 15 levels. levelwiseStars needs 15 entries with 3 icons each.
+		for (int i=0;i<15;i++)
 		{
 			for (int j=0;j<3;j++)
 			{
@@ -139,6 +137,7 @@ public class LevelSelection : MonoBehaviour {
 			{
 				levelList[i].GetComponent<Button>().interactable = false;
 				levelList[i].GetComponent<Image>().sprite = LevelImgList[2];
+				levelList[i].GetComponent<Image>().color = Color.white;
 			}
 			total=GetTotalUnlockLevels();
 			DisableAllStars();
@@ -183,9 +182,6 @@ public class LevelSelection : MonoBehaviour {
 
 	public void PlayBtnClicked()
 	{
-		if (soundController != null)
-			soundController.ButtonSoundPlay();
-
 		if (soundController != null)
 			soundController.ButtonSoundPlay();
 

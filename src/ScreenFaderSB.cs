@@ -30,6 +30,7 @@ public class ScreenFaderSB : MonoBehaviour
     {
         fader.fadeIn = isFadeIn;
         fader.fadeOut = !isFadeIn;
+        fader.StopAllCoroutines();
         fader.enabled = false;
         fader.enabled = true;
     }

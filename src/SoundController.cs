@@ -52,8 +52,6 @@ public class SoundController : MonoBehaviour
     {
       int beep = Random.Range(0, CrashSoundsList.Length);
       GetComponent<AudioSource>().PlayOneShot(CrashSoundsList[beep], 1f);
-      // PlayOneShot ignores loop; this turns off looping for the music clip the same source holds.
-      GetComponent<AudioSource>().loop = false;
     }
   }
   public void TrafficSound()
@@ -62,7 +60,6 @@ public class SoundController : MonoBehaviour
     {
       int beep = Random.Range(0, TrafficSoundsList.Length);
       GetComponent<AudioSource>().PlayOneShot(TrafficSoundsList[beep], 1f);
-      GetComponent<AudioSource>().loop = false;
     }
   }
   /// <summary>
@@ -73,6 +70,7 @@ public class SoundController : MonoBehaviour
     if (Constants.isMusicOn())
     {
       gameObject.GetComponent<AudioSource>().clip = menu_music_clip;
+      GetComponent<AudioSource>().loop = true;
       GetComponent<AudioSource>().Play();
     }
   }
@@ -81,6 +79,7 @@ public class SoundController : MonoBehaviour
     if (Constants.isMusicOn())
     {
       gameObject.GetComponent<AudioSource>().clip = animationBgSound;
+      GetComponent<AudioSource>().loop = true;
       GetComponent<AudioSource>().Play();
     }
   }
@@ -90,7 +89,6 @@ public class SoundController : MonoBehaviour
     {
       int beep = Random.Range(0, DialogSoundsList.Length);
       GetComponent<AudioSource>().PlayOneShot(DialogSoundsList[beep], 1f);
-      GetComponent<AudioSource>().loop = false;
     }
   }
   public void IngameMusicPlay()
@@ -98,6 +96,7 @@ public class SoundController : MonoBehaviour
     if (Constants.isMusicOn())
     {
       gameObject.GetComponent<AudioSource>().clip = ingame_music_clip;
+      GetComponent<AudioSource>().loop = true;
       GetComponent<AudioSource>().Play();
     }
   }
@@ -144,7 +143,6 @@ public class SoundController : MonoBehaviour
     if (Constants.isSoundOn())
     {
       GetComponent<AudioSource>().PlayOneShot(carCrash, 1f);
-      GetComponent<AudioSource>().loop = false;
     }
   }
   public void LevelCompleteSound()
@@ -154,7 +152,7 @@ public class SoundController : MonoBehaviour
     {
       gameObject.GetComponent<AudioSource>().clip = level_complete;
       GetComponent<AudioSource>().Play();
-      // Looping stays off after this; the music methods never set it back.
+      // Looping stays off after this, until a music method sets it back.
       gameObject.GetComponent<AudioSource>().loop = false;
     }
 

@@ -108,6 +108,14 @@ public class TargetHandling : MonoBehaviour
 				MakeChildEnable (false);
 				mainObjMesh.enabled = true;
 				ResetChilds ();
+				if (targetType == TargetType.ShootingTarget) {
+						GetComponent<Animator> ().SetBool ("isDie", false);
+				}
+				else if (targetType == TargetType.OilCans) {
+						GetComponent<Rigidbody>().useGravity = false;
+						GetComponent<Rigidbody>().velocity = Vector3.zero;
+						GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
+				}
 		}
 
 		private void BlastBottle ()

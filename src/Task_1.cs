@@ -157,6 +157,9 @@ public class Task_1 : MonoBehaviour
 				GamePlay_Panel.gameObject.SetActive (true);
 				Animation_Panel.gameObject.SetActive (false);
 				SkipBtn.SetActive (false);
+				if (ScreenFaderSB.SF_Instance.GetComponent<CanvasGroup> ().alpha > 0)
+						ScreenFaderSB.SF_Instance.FadeOut ();
+				GameObject.Find ("Camera").gameObject.GetComponent<AudioSource> ().enabled = true;
 				Time.timeScale = 1.0f;
 				// Cancels every pending Wait step on this component, so the intro cannot change
 				// cameras or panels after a skip.

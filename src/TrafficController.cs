@@ -22,6 +22,7 @@ public class TrafficController : MonoBehaviour
             soundController.TrafficSound();
             // Other traffic vehicles pause this one too, not only the player.
             ho_move.Pause();
+            CancelInvoke("Delay");
         }
         print(" Traffic enter Collider with ....");
     }

@@ -126,7 +126,9 @@ namespace UnityEngine
         internal bool awoken, live, started;
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Pending(this, methodName, Engine.now + time));
         public void CancelInvoke() => Engine.invokes.RemoveAll(p => p.owner == this);
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(p => p.owner == this && p.method == methodName);
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public static void print(object message) => Debug.Log(message);
         internal override Component CloneTo(GameObject go)
         {

@@ -97,8 +97,10 @@ public class GamePlayTests : GameTest
         Assert.True(Y("Hero") > 5 && Z("Hero") > 2);
         Do("drag 0 0", "wait 1.5");
         Assert.Equal(60f, Pitch(), 1f);
+        float cruise = Y("Hero");
         Do("drag 0 -0.5", "wait 1.5");
         Assert.Equal(90f, Pitch(), 1f);
+        Assert.InRange(Y("Hero"), 0f, cruise - 5);
         float stamina = Get<Image>("Stamina").fillAmount;
         Assert.True(stamina < 1);
         Do("release", "click Land", "wait 12");
@@ -190,8 +192,13 @@ public class GamePlayTests : GameTest
         Find("Hero").transform.position = Vector3.zero;
         Do("wait 1.8");
         Assert.Equal(stop, car.position);
+        Find("Hero").transform.position = car.position;
         Do("wait 0.4");
+        Assert.Equal(stop, car.position);
+        Find("Hero").transform.position = Vector3.zero;
+        Do("wait 2.2");
         Assert.NotEqual(stop, car.position);
+        Assert.True(Get<AudioSource>("SoundController").loop);
     }
 
     [Fact]
@@ -210,6 +217,9 @@ public class GamePlayTests : GameTest
         Assert.True(Get<MeshRenderer>("Bottle").enabled);
         Assert.False(Active("BottlePiece1"));
         Assert.All(new[] { "Bottle", "OilCans", "ShootingTarget" }, n => Assert.Equal(100f, Get<TargetHandling>(n).health));
+        Assert.False(Get<Animator>("ShootingTarget").GetBool("isDie"));
+        Assert.False(Get<Rigidbody>("OilCans").useGravity);
+        Assert.Equal(Vector3.zero, Get<Rigidbody>("OilCans").velocity);
     }
 
     [Fact]
@@ -296,8 +306,10 @@ public class GamePlayTests : GameTest
     public void SkippingTheTaxiIntroLeavesNoStepToRun()
     {
         Game.Start("Animation");
-        Do("wait 1", "click Skip");
+        Do("wait 10.5", "click Skip", "wait 1.1");
         Assert.True(Active("GamePlay_Panel") && !Active("Animation_Panel"));
+        Assert.Equal(0f, Get<CanvasGroup>("ScreenFader").alpha);
+        Assert.True(Get<AudioSource>("Camera").enabled);
         Do("wait 35");
         Assert.True(!Active("Camera2") && Active("Taxi1"));
     }
@@ -308,7 +320,8 @@ public class GamePlayTests : GameTest
         Game.Start("MainMenu");
         Do("wait 1.2", "call FadePanel SetActive false", "call FadePanel SetActive true");
         Assert.InRange(Get<CanvasGroup>("FadePanel").alpha, 0f, 0.1f);
-        Do("wait 1.1");
+        Do("wait 1.1", "call FadePanel SetActive false", "call FadePanel SetActive true");
+        for (int i = 0; i < 61; i++) Engine.Frame(1 / 60f);
         Assert.True(Get<CanvasGroup>("FadePanel").alpha >= 1);
     }
 

@@ -69,6 +69,16 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void HighLevelsShowObjectivesInEveryMode()
+    {
+        Menu();
+        PlayerPrefs.SetInt("MissionMode_3", 15);
+        Do("click Missions", "wait 1", "click Hard", "click Level11");
+        Assert.Equal(11, UIController.SelectedLevel);
+        Assert.True(Active("Objective4"));
+    }
+
+    [Fact]
     public void ALockedLevelCannotBeClicked()
     {
         Menu();
