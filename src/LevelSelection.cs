@@ -99,9 +99,7 @@ public class LevelSelection : MonoBehaviour {
         // capped at 3. Example: saved 1, newVal 2, stored as 2.
         if (UIController.LevelStar > GetTotalStarsInEachLevel(UIController.SelectedLevel))
         {
-            int totalStarsInLvl = GetTotalStarsInEachLevel(UIController.SelectedLevel);
-
-            totalStarsInLvl = newVal;
+            int totalStarsInLvl = newVal;
 
             if (totalStarsInLvl > 3)
                 totalStarsInLvl = 3;
