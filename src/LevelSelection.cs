@@ -69,8 +69,7 @@ public class LevelSelection : MonoBehaviour {
 	/// </summary>
 	public static int GetTotalUnlockLevels()
 	{
-        int totalUnlockedLevels = PlayerPrefs.GetInt("MissionMode_" + UIController.SelectedMissionMode);
-            return totalUnlockedLevels;
+        return PlayerPrefs.GetInt("MissionMode_" + UIController.SelectedMissionMode);
 	}
 	public static void SetTotalUnlockLevels()
 	{
@@ -90,8 +89,7 @@ public class LevelSelection : MonoBehaviour {
 	}
 	public static int GetTotalStarsInEachLevel(int levelno)
 	{
-        int totalStarsInLvl = PlayerPrefs.GetInt("MissionModeStars_" + UIController.SelectedMissionMode + "_" + levelno, 0);
-         return totalStarsInLvl;
+        return PlayerPrefs.GetInt("MissionModeStars_" + UIController.SelectedMissionMode + "_" + levelno, 0);
 	}
 	public static void SetTotalStarsInEachLevel(int newVal)
 	{
@@ -162,7 +160,7 @@ public class LevelSelection : MonoBehaviour {
 			levelList[(total-1)].GetComponent<Button>().interactable = true;
 			levelList[(total-1)].GetComponent<Image>().SetNativeSize();
 			// The default selection is the highest unlocked level.
-			UIController.SelectedLevel=(int)total;
+			UIController.SelectedLevel=total;
 		}
 	
 	public void LevelsClick(int val)

@@ -108,9 +108,6 @@ public class UIController : MonoBehaviour {
 	}
 	public void SettingBtnClicked()
 	{
-
-        IntegrationManager integrationManager = FindObjectOfType<IntegrationManager>();
-
         if (IntegrationManager.Instance != null)
             IntegrationManager.Instance.SettingsGamePanel();
      	soundController.ButtonSoundPlay();
