@@ -28,8 +28,8 @@ public class LevelCompleteUI : BaseUI
 	  IntegrationManager.Instance.GameCompletePanel();
     }
     
-    if (UnityEngine.PlayerPrefs.GetFloat("Energy") < 10)
-      UnityEngine.PlayerPrefs.SetFloat("Energy", UnityEngine.PlayerPrefs.GetFloat("Energy") + 1f);
+    if (PlayerPrefs.GetFloat("Energy") < 10)
+      PlayerPrefs.SetFloat("Energy", PlayerPrefs.GetFloat("Energy") + 1f);
       // Runs on every enable, whatever the energy branch did, so the game always freezes two
       // seconds later.
       Invoke("StopTimeScale", 2f);

@@ -57,8 +57,7 @@ public class Loading : MonoBehaviour {
 
         if (IntegrationManager.Instance != null)
         {
-            if (IntegrationManager.Instance != null)
-                IntegrationManager.Instance.EveryLoadingScreen();
+            IntegrationManager.Instance.EveryLoadingScreen();
 
             IntegrationManager.Instance.HideBanner();
         }
